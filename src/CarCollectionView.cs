@@ -178,13 +178,11 @@ namespace ComboLookup
         private int CompareItems(Car item1, Car item2)
         {
             int ret;
-            // Only the comparison result is used; the Direction of each sort description is not
-            // consulted.
             foreach (SortDescription sortDescription in SortDescriptions)
             {
                 ret = CompareItemsProperties(sortDescription.PropertyName, item1, item2);
                 if (ret != 0)
-                    return ret;
+                    return sortDescription.Direction == ListSortDirection.Descending ? -ret : ret;
             }
             return 0;
         }
@@ -196,7 +194,7 @@ namespace ComboLookup
 
         public bool IsCurrentBeforeFirst
         {
-            get { return CompareItems(_currentItem, this.Items[0]) > 0; }
+            get { return CompareItems(_currentItem, this.Items[0]) < 0; }
         }
 
         public bool IsEmpty

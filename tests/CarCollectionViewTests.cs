@@ -55,5 +55,31 @@ namespace ComboLookup.Tests
 
             Assert.Equal(new List<NotifyCollectionChangedAction> { NotifyCollectionChangedAction.Reset, NotifyCollectionChangedAction.Reset }, actions);
         }
+
+        [Fact]
+        public void BeforeFirstAndAfterLastFollowTheSortDirection()
+        {
+            CarCollectionView ascending = View("Audi", "TT", "Audi", "R8", "Porsche", "911", "Volkswagen", "Golf");
+            ascending.SortDescriptions.Add(new SortDescription("Brand", ListSortDirection.Ascending));
+            ascending.SortDescriptions.Add(new SortDescription("Type", ListSortDirection.Ascending));
+            ascending.MoveCurrentToPosition(2);
+            Assert.False(ascending.IsCurrentBeforeFirst);
+            Assert.False(ascending.IsCurrentAfterLast);
+            ascending.MoveCurrentToPosition(1);
+            Assert.True(ascending.IsCurrentBeforeFirst);
+
+            CarCollectionView descending = View("Volkswagen", "Golf", "Audi", "TT", "Audi", "R8", "Porsche", "911");
+            descending.SortDescriptions.Add(new SortDescription("Brand", ListSortDirection.Descending));
+            descending.MoveCurrentToFirst();
+            Assert.False(descending.IsCurrentBeforeFirst);
+            Assert.False(descending.IsCurrentAfterLast);
+            descending.MoveCurrentToPosition(1);
+            Assert.True(descending.IsCurrentAfterLast);
+
+            // Properties other than Brand and Type count as equal.
+            descending.SortDescriptions.Clear();
+            descending.SortDescriptions.Add(new SortDescription("Engine", ListSortDirection.Ascending));
+            Assert.False(descending.IsCurrentAfterLast);
+        }
     }
 }
