@@ -15,8 +15,7 @@ namespace ComboLookup.Tests
         /// </summary>
         private static Dictionary<string, object> ReadAsPageDoes()
         {
-            ResourceManager rm = new ResourceManager("ComboLookup.Resources.Strings", typeof(Car).Assembly);
-            ResourceSet resourceSet = rm.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
+            ResourceSet resourceSet = Resources.Strings.ResourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
             Dictionary<string, object> resources = new Dictionary<string, object>();
             IDictionaryEnumerator en = resourceSet.GetEnumerator();
             while (en.MoveNext())
