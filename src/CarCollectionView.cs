@@ -19,8 +19,6 @@ namespace ComboLookup
         private CurrentChangingEventHandler _currentChanging;
         private Car _currentItem = null;
         private DerivedSortDescriptionCollection _sortDescriptions;
-
-        private NotifyCollectionChangedEventHandler _collectionChanged;
         #endregion
 
         #region Constructor
@@ -33,11 +31,22 @@ namespace ComboLookup
         #endregion
 
         /// <summary>
-        /// Any change to the sort descriptions raises Reset, so bound views re-read the whole list.
+        /// Any change to the sort descriptions reorders the cars and raises Reset, so bound views
+        /// re-read the whole list.
         /// </summary>
         void _sortDescriptions_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            //Reset collection when sort description is removed or added
+            //Sort and reset collection when sort description is removed or added; an insertion sort
+            //keeps cars that compare equal in their order
+            for (int i = 1; i < this.Items.Count; i++)
+            {
+                for (int j = i; j > 0 && CompareItems(this.Items[j - 1], this.Items[j]) > 0; j--)
+                {
+                    Car car = this.Items[j];
+                    this.Items[j] = this.Items[j - 1];
+                    this.Items[j - 1] = car;
+                }
+            }
             RaiseCollectionChanged(NotifyCollectionChangedAction.Reset);
         }
 
@@ -189,12 +198,12 @@ namespace ComboLookup
 
         public bool IsCurrentAfterLast
         {
-            get { return CompareItems(_currentItem, this.Items[this.Items.Count - 1]) > 0; }
+            get { return CurrentPosition >= this.Count; }
         }
 
         public bool IsCurrentBeforeFirst
         {
-            get { return CompareItems(_currentItem, this.Items[0]) < 0; }
+            get { return CurrentPosition < 0; }
         }
 
         public bool IsEmpty
@@ -269,7 +278,13 @@ namespace ComboLookup
 
         public bool MoveCurrentToPosition(int position)
         {
-            // Negative positions are not checked here and reach the indexer.
+            // -1 clears the current item; other negative positions are not checked and reach the
+            // indexer.
+            if (position == -1)
+            {
+                SetCurrentItem(null);
+                return false;
+            }
             if (position < this.Count)
                 return MoveCurrentTo(this.Items[position]);
             else
@@ -308,25 +323,23 @@ namespace ComboLookup
         /// </summary>
         private void RaiseCollectionChanged(NotifyCollectionChangedAction action)
         {
-            if(_collectionChanged != null)
-            {
-                _collectionChanged(this, new NotifyCollectionChangedEventArgs(action));
-            }
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(action));
         }
 
         /// <summary>
-        /// Hides the base CollectionChanged, so subscribers through this type only receive the
-        /// Reset events raised here, not the base add and remove notifications.
+        /// Forwards to the base CollectionChanged, so subscribers through this type or
+        /// ICollectionView receive the base add and remove notifications and the Reset events
+        /// raised here.
         /// </summary>
         public new event NotifyCollectionChangedEventHandler CollectionChanged
         {
             add
             {
-                _collectionChanged += value;
+                base.CollectionChanged += value;
             }
             remove
             {
-                _collectionChanged -= value;
+                base.CollectionChanged -= value;
             }
         }
         #endregion

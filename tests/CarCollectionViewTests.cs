@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 using Xunit;
 
 namespace ComboLookup.Tests
@@ -40,46 +41,50 @@ namespace ComboLookup.Tests
             Assert.False(view.MoveCurrentTo("Audi"));
             Assert.False(view.MoveCurrentTo(new Car("Audi", "R8", null)));
             Assert.Same(view[1], view.CurrentItem);
+            Assert.False(view.IsCurrentBeforeFirst);
+            Assert.False(view.IsCurrentAfterLast);
+
+            // -1 clears the current item, as a grid does.
+            Assert.False(view.MoveCurrentToPosition(-1));
+            Assert.Null(view.CurrentItem);
+            Assert.True(view.IsCurrentBeforeFirst);
+            Assert.False(view.IsCurrentAfterLast);
+            Assert.True(View().IsCurrentBeforeFirst);
+            Assert.False(View().IsCurrentAfterLast);
         }
 
         [Fact]
-        public void SortChangesResetTheView()
+        public void CollectionChangedReportsEditsAndSortResets()
         {
             CarCollectionView view = View("Audi", "TT");
             List<NotifyCollectionChangedAction> actions = new List<NotifyCollectionChangedAction>();
-            view.CollectionChanged += (sender, e) => actions.Add(e.Action);
+            ((INotifyCollectionChanged)view).CollectionChanged += (sender, e) => actions.Add(e.Action);
             SortDescription brand = new SortDescription("Brand", ListSortDirection.Ascending);
 
+            view.Add(new Car("Porsche", "911", null));
             view.SortDescriptions.Add(brand);
             view.SortDescriptions.Remove(brand);
+            view.RemoveAt(0);
 
-            Assert.Equal(new List<NotifyCollectionChangedAction> { NotifyCollectionChangedAction.Reset, NotifyCollectionChangedAction.Reset }, actions);
+            Assert.Equal(new List<NotifyCollectionChangedAction> { NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Reset, NotifyCollectionChangedAction.Reset, NotifyCollectionChangedAction.Remove }, actions);
         }
 
         [Fact]
-        public void BeforeFirstAndAfterLastFollowTheSortDirection()
+        public void SortDescriptionsReorderTheCars()
         {
-            CarCollectionView ascending = View("Audi", "TT", "Audi", "R8", "Porsche", "911", "Volkswagen", "Golf");
-            ascending.SortDescriptions.Add(new SortDescription("Brand", ListSortDirection.Ascending));
-            ascending.SortDescriptions.Add(new SortDescription("Type", ListSortDirection.Ascending));
-            ascending.MoveCurrentToPosition(2);
-            Assert.False(ascending.IsCurrentBeforeFirst);
-            Assert.False(ascending.IsCurrentAfterLast);
-            ascending.MoveCurrentToPosition(1);
-            Assert.True(ascending.IsCurrentBeforeFirst);
+            CarCollectionView view = View("Volkswagen", "Golf", "Audi", "R8", "Porsche", "911", "Audi", "TT");
+            view.MoveCurrentToFirst();
 
-            CarCollectionView descending = View("Volkswagen", "Golf", "Audi", "TT", "Audi", "R8", "Porsche", "911");
-            descending.SortDescriptions.Add(new SortDescription("Brand", ListSortDirection.Descending));
-            descending.MoveCurrentToFirst();
-            Assert.False(descending.IsCurrentBeforeFirst);
-            Assert.False(descending.IsCurrentAfterLast);
-            descending.MoveCurrentToPosition(1);
-            Assert.True(descending.IsCurrentAfterLast);
+            view.SortDescriptions.Add(new SortDescription("Brand", ListSortDirection.Ascending));
+            view.SortDescriptions.Add(new SortDescription("Type", ListSortDirection.Descending));
+            List<string> expected = new List<string> { "TT", "R8", "911", "Golf" };
+            Assert.Equal(expected, view.Select(car => car.Type).ToList());
+            Assert.Equal(3, view.CurrentPosition);
 
-            // Properties other than Brand and Type count as equal.
-            descending.SortDescriptions.Clear();
-            descending.SortDescriptions.Add(new SortDescription("Engine", ListSortDirection.Ascending));
-            Assert.False(descending.IsCurrentAfterLast);
+            // Properties other than Brand and Type count as equal, and equal cars keep their order.
+            view.SortDescriptions.Clear();
+            view.SortDescriptions.Add(new SortDescription("Engine", ListSortDirection.Descending));
+            Assert.Equal(expected, view.Select(car => car.Type).ToList());
         }
     }
 }
